@@ -52,8 +52,8 @@ public static class Host
                 Input.acceleration = new Vector3(n[0], 0, 0);
                 break;
             case "wheels" when numbers(2) && car:
-                car.GetComponent<PlayerCar_Script>().FrontLeftWheel.rpm = n[0];
-                car.GetComponent<PlayerCar_Script>().FrontRightWheel.rpm = n[0];
+                PlayerCar_Script script = car.GetComponent<PlayerCar_Script>();
+                script.FrontLeftWheel.rpm = script.FrontRightWheel.rpm = n[0];
                 car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, n[1]);
                 break;
             case "trigger" when car && target:
