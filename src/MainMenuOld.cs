@@ -51,16 +51,12 @@ public class MainMenuOld : MonoBehaviour
 
     private AudioClip clicksound;
 
-    public MainMenuOld()
-    {
-        // Bar position and size are fixed when the component is constructed, so later screen size
-        // changes are not picked up.
-        this.pos = new Vector2(Screen.width * 0.3f, Screen.height * 0.8f);
-        this.size = new Vector2(Screen.width * 0.4f, Screen.height * 0.05f);
-    }
-
     public virtual void Start()
     {
+        // Bar position and size are fixed when the scene starts, so later screen size changes are
+        // not picked up.
+        this.pos = new Vector2(Screen.width * 0.3f, Screen.height * 0.8f);
+        this.size = new Vector2(Screen.width * 0.4f, Screen.height * 0.05f);
         this.Status = "loading";
         // Indices used here are 0 to 5, 7 and 8, so the skin needs at least 9 custom styles or the
         // lookups throw.

@@ -480,18 +480,21 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             yield return new UnityEngine.WaitForSeconds(0.6f);
             gameWin = true;
             global::UnityEngine.Time.timeScale = 0;
-            // Unlocks one more level, up to 6. A stored value of 0 or 6 and above is left
-            // unchanged.
-            if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 1)
-                global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 2);
-            else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 2)
-                global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 3);
-            else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 3)
-                global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 4);
-            else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 4)
-                global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 5);
-            else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 5)
-                global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 6);
+            // Winning the highest level reached unlocks one more, up to 6. Replaying an earlier
+            // level, or a stored value of 0 or 6 and above, leaves it unchanged.
+            if (global::UnityEngine.Application.loadedLevel == global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved"))
+            {
+                if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 1)
+                    global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 2);
+                else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 2)
+                    global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 3);
+                else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 3)
+                    global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 4);
+                else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 4)
+                    global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 5);
+                else if (global::UnityEngine.PlayerPrefs.GetInt("HighestLevelAchieved") == 5)
+                    global::UnityEngine.PlayerPrefs.SetInt("HighestLevelAchieved", 6);
+            }
         }
         // Each pickup is deactivated on touch, so it is counted only once.
         if (((global::UnityEngine.Component) other).gameObject.tag == ((string) "PizzaCollider"))

@@ -195,6 +195,8 @@ public class LevelTests : GameTest
         Assert.Contains("\"\" winScreen", win);
         Assert.Contains("timeScale 0", win);
         Assert.Equal(2, PlayerPrefs.GetInt("HighestLevelAchieved"));
+        this.Run("click 640 430", "wait 0.1", "trigger WinPoint", "wait 0.7");
+        Assert.Equal(2, PlayerPrefs.GetInt("HighestLevelAchieved"));
         Assert.Contains("scene: 2 (2)", this.Run("click 390 430"));
         string levels = this.Run("click 1100 30", "click 900 430", "click 1150 620", "wait 0.1", "show");
         Assert.Contains("gui: button (409.6,331.2 153.6x144) \"2\" Unlocked_level", levels);
