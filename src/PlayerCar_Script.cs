@@ -94,7 +94,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         CarDemage.SetActive(false);
         {
             int index = default(int);
-            for (index = 0; index < global::UnityScript.Lang.Extensions.get_length(pizzaa); index++)
+            for (index = 0; index < pizzaa.Length; index++)
             {
                 pizzaa[index].SetActive(false);
             }
@@ -460,7 +460,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         {
             {
                 int index = default(int);
-                for (index = 0; index < global::UnityScript.Lang.Extensions.get_length(pizzaa); index++)
+                for (index = 0; index < pizzaa.Length; index++)
                 {
                     pizzaa[index].SetActive(true);
                 }
@@ -659,7 +659,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             AppropriateGear = CurrentGear;
             {
                 int i = 0;
-                for (; i < global::UnityScript.Lang.Extensions.get_length(GearRatio); i++)
+                for (; i < GearRatio.Length; i++)
                 {
                     if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
                     {
@@ -675,7 +675,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         if (EngineRPM <= MinEngineRPM)
         {
             AppropriateGear = CurrentGear;
-            for (int j = global::UnityScript.Lang.Extensions.get_length(GearRatio) - 1; j >= 0; j--)
+            for (int j = GearRatio.Length - 1; j >= 0; j--)
             {
                 if (FrontLeftWheel.rpm * GearRatio[j] > MinEngineRPM)
                 {
