@@ -6,9 +6,9 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
     public float[] GearRatio;
     private int CurrentGear = 0;
     private int CurrentSpeed = 0;
-    private float EngineTorque = (float) (75 + 5);
-    private float MaxEngineRPM = (float) (10 * 100);
-    private float MinEngineRPM = (float) (1 * 100);
+    private float EngineTorque = 80f;
+    private float MaxEngineRPM = 1000f;
+    private float MinEngineRPM = 100f;
     private float EngineRPM = 0;
     private bool UpdateFoodItem = true;
     private bool foodActive = true;
@@ -63,17 +63,17 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         startTime = global::UnityEngine.Time.time;
         // Audio is paused for any stored "MusicOn" value other than "True", including a missing
         // key.
-        if (global::UnityEngine.PlayerPrefs.GetString("MusicOn") == ((string) "True"))
+        if (global::UnityEngine.PlayerPrefs.GetString("MusicOn") == "True")
             global::UnityEngine.AudioListener.pause = false;
         else
             global::UnityEngine.AudioListener.pause = true;
-        EngineStart = global::UnityEngine.Resources.Load(((string) "EngineStart_update")) as UnityEngine.AudioClip;
-        ((global::UnityEngine.Component) this).audio.PlayOneShot(EngineStart);
+        EngineStart = global::UnityEngine.Resources.Load("EngineStart_update") as UnityEngine.AudioClip;
+        audio.PlayOneShot(EngineStart);
     }
     public virtual void Start()
     {
         global::AdsManager.HideBanner();
-        ((global::UnityEngine.Component) this).rigidbody.centerOfMass = new global::UnityEngine.Vector3(-0.5f, -1.1f, ((global::UnityEngine.Component) this).rigidbody.centerOfMass.z);
+        rigidbody.centerOfMass = new global::UnityEngine.Vector3(-0.5f, -1.1f, rigidbody.centerOfMass.z);
         LevelName = global::UnityEngine.Application.loadedLevel;
         // The countdown limit is chosen by build index. Any other index leaves it at 0.
         if (LevelName == 1)
@@ -99,13 +99,13 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 pizzaa[index].SetActive(false);
             }
         }
-        race.texture = (UnityEngine.Texture) (global::UnityEngine.Resources.Load(((string) "raceOff")) as UnityEngine.Texture2D);
+        race.texture = global::UnityEngine.Resources.Load("raceOff") as UnityEngine.Texture2D;
         race.pixelInset = new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.85f, global::UnityEngine.Screen.height * 0.03f, global::UnityEngine.Screen.width * 0.13f, global::UnityEngine.Screen.width * 0.18f);
-        brake.texture = (UnityEngine.Texture) (global::UnityEngine.Resources.Load(((string) "brakes-off")) as UnityEngine.Texture2D);
+        brake.texture = global::UnityEngine.Resources.Load("brakes-off") as UnityEngine.Texture2D;
         // The brake button moves right when the on-screen wheel takes the left half of the screen.
-        if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == ((string) "accelometer"))
+        if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == "accelometer")
             brake.pixelInset = new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.02f, global::UnityEngine.Screen.height * 0.03f, global::UnityEngine.Screen.width * 0.12f, global::UnityEngine.Screen.width * 0.12f);
-        else if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == ((string) "steering"))
+        else if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == "steering")
         {
             brake.pixelInset = new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.71f, global::UnityEngine.Screen.height * 0.03f, global::UnityEngine.Screen.width * 0.12f, global::UnityEngine.Screen.width * 0.12f);
             wheelBeingHeld = false;
@@ -114,16 +114,16 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             // directly with touch positions.
             wheelCenter = new global::UnityEngine.Vector2(wheelPosition.x + wheelPosition.width * 0.5f, global::UnityEngine.Screen.height - wheelPosition.y - wheelPosition.height * 0.5f);
             wheelAngle = 0;
-            wheelTexture = global::UnityEngine.Resources.Load(((string) "steering_wheel")) as UnityEngine.Texture2D;
+            wheelTexture = global::UnityEngine.Resources.Load("steering_wheel") as UnityEngine.Texture2D;
         }
-        picksound = global::UnityEngine.Resources.Load(((string) "coin")) as UnityEngine.AudioClip;
-        cardemagesound = global::UnityEngine.Resources.Load(((string) "Crash")) as UnityEngine.AudioClip;
-        TimeAlart = global::UnityEngine.Resources.Load(((string) "TickTock")) as UnityEngine.AudioClip;
-        mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "5")));
-        mySkin.customStyles[0].fontSize = (int) GetFontSize(28);
-        mySkin.customStyles[1].fontSize = (int) GetFontSize(28);
-        mySkin.customStyles[7].fontSize = (int) GetFontSize(28);
-        mySkin.customStyles[10].fontSize = (int) GetFontSize(30);
+        picksound = global::UnityEngine.Resources.Load("coin") as UnityEngine.AudioClip;
+        cardemagesound = global::UnityEngine.Resources.Load("Crash") as UnityEngine.AudioClip;
+        TimeAlart = global::UnityEngine.Resources.Load("TickTock") as UnityEngine.AudioClip;
+        mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("5");
+        mySkin.customStyles[0].fontSize = GetFontSize(28);
+        mySkin.customStyles[1].fontSize = GetFontSize(28);
+        mySkin.customStyles[7].fontSize = GetFontSize(28);
+        mySkin.customStyles[10].fontSize = GetFontSize(30);
         // The start time is reset here, so the countdown starts from Start, not Awake.
         startTime = global::UnityEngine.Time.time;
         lastTime = global::UnityEngine.Time.time;
@@ -144,18 +144,18 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             PauseStrt = global::UnityEngine.Time.time;
         }
         temp = global::UnityEngine.Time.time;
-        ((global::UnityEngine.Component) this).rigidbody.drag = ((global::UnityEngine.Component) this).rigidbody.velocity.magnitude / 250;
+        rigidbody.drag = rigidbody.velocity.magnitude / 250;
         // Speed is truncated to whole units. The HUD shows it doubled as km/h.
-        CurrentSpeed = (int) ((global::UnityEngine.Component) this).rigidbody.velocity.magnitude;
+        CurrentSpeed = (int) rigidbody.velocity.magnitude;
         // Engine RPM is the average front wheel RPM times the current gear ratio. For example,
         // wheels at 200 rpm with a ratio of 4 give 800.
         EngineRPM = ((FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2) * GearRatio[CurrentGear];
         // Gears must be chosen from this frame's RPM before the audio pitch and any torque below
         // use GearRatio[CurrentGear].
         ShiftGears();
-        ((global::UnityEngine.Component) this).audio.pitch = global::UnityEngine.Mathf.Abs((EngineRPM / MaxEngineRPM)) + 1f;
-        if (((global::UnityEngine.Component) this).audio.pitch > 2f)
-            ((global::UnityEngine.Component) this).audio.pitch = 2f;
+        audio.pitch = global::UnityEngine.Mathf.Abs((EngineRPM / MaxEngineRPM)) + 1f;
+        if (audio.pitch > 2f)
+            audio.pitch = 2f;
         {
             int i = default(int);
             // Only held (Stationary) and released (Ended) touches are handled. A finger that moves
@@ -166,9 +166,9 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 // Pedal input is ignored while paused or once the level has ended.
                 if (t[i].phase == global::UnityEngine.TouchPhase.Stationary && !isPause && !gameOver && !gameWin)
                 {
-                    if (((global::UnityEngine.GUIElement) race).HitTest(t[i].position))
+                    if (race.HitTest(t[i].position))
                     {
-                        race.texture = (UnityEngine.Texture) (global::UnityEngine.Resources.Load(((string) "raceOn")) as UnityEngine.Texture2D);
+                        race.texture = global::UnityEngine.Resources.Load("raceOn") as UnityEngine.Texture2D;
                         FrontLeftWheel.brakeTorque = (float) 0;
                         FrontRightWheel.brakeTorque = (float) 0;
                         // Drive torque is EngineTorque (80) divided by the gear ratio, so lower
@@ -176,9 +176,9 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                         FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 1;
                         FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 1;
                     }
-                    if (((global::UnityEngine.GUIElement) brake).HitTest(t[i].position))
+                    if (brake.HitTest(t[i].position))
                     {
-                        brake.texture = (UnityEngine.Texture) (global::UnityEngine.Resources.Load(((string) "brakes-on")) as UnityEngine.Texture2D);
+                        brake.texture = global::UnityEngine.Resources.Load("brakes-on") as UnityEngine.Texture2D;
                         FrontLeftWheel.brakeTorque = (float) 0;
                         FrontRightWheel.brakeTorque = (float) 0;
                         // Holding the brake button applies reverse motor torque at 1.5 times the
@@ -190,9 +190,9 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 }
                 else if (t[i].phase == global::UnityEngine.TouchPhase.Ended && !isPause && !gameOver && !gameWin)
                 {
-                    if (((global::UnityEngine.GUIElement) race).HitTest(t[i].position))
+                    if (race.HitTest(t[i].position))
                     {
-                        race.texture = (UnityEngine.Texture) (global::UnityEngine.Resources.Load(((string) "raceOff")) as UnityEngine.Texture2D);
+                        race.texture = global::UnityEngine.Resources.Load("raceOff") as UnityEngine.Texture2D;
                         // Lifting either pedal cuts motor torque and applies a fixed brake torque
                         // of 120, so the car does not roll freely.
                         FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0;
@@ -200,9 +200,9 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                         FrontLeftWheel.brakeTorque = (float) 120;
                         FrontRightWheel.brakeTorque = (float) 120;
                     }
-                    if (((global::UnityEngine.GUIElement) brake).HitTest(t[i].position))
+                    if (brake.HitTest(t[i].position))
                     {
-                        brake.texture = (UnityEngine.Texture) (global::UnityEngine.Resources.Load(((string) "brakes-off")) as UnityEngine.Texture2D);
+                        brake.texture = global::UnityEngine.Resources.Load("brakes-off") as UnityEngine.Texture2D;
                         FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0;
                         FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0;
                         FrontLeftWheel.brakeTorque = (float) 120;
@@ -211,7 +211,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 }
             }
         }
-        if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == ((string) "steering"))
+        if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == "steering")
         {
             if (wheelBeingHeld)
             {
@@ -305,7 +305,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             guiTime = global::UnityEngine.Time.time - startTime;
         else
             guiTime = global::UnityEngine.Time.time - temp;
-        if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.01f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), ((string) "Pause "), mySkin.customStyles[1]))
+        if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.01f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), "Pause ", mySkin.customStyles[1]))
         {
             global::UnityEngine.AudioListener.pause = true;
             global::UnityEngine.Time.timeScale = 0;
@@ -314,27 +314,27 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             PauseStrt = global::UnityEngine.Time.time;
         }
         global::UnityEngine.GUI.skin = mySkin;
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.01f, global::UnityEngine.Screen.height * 0.01f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.25f), ((string) ""), mySkin.customStyles[9]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.08f, global::UnityEngine.Screen.height * 0.0365f, global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f), ((string) ((((string) "") + Pizza))), mySkin.customStyles[7]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.08f, global::UnityEngine.Screen.height * 0.115f, global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f), ((string) ((((string) "") + Donut))), mySkin.customStyles[7]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.08f, global::UnityEngine.Screen.height * 0.195f, global::UnityEngine.Screen.width * 1f, global::UnityEngine.Screen.width * 1f), ((string) ((((string) "") + IceCream))), mySkin.customStyles[7]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.09f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), ((string) ""), mySkin.customStyles[8]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.17f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), ((string) (string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds))), mySkin.customStyles[0]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.33f, global::UnityEngine.Screen.height * 0.88f, global::UnityEngine.Screen.width * 0.15f, global::UnityEngine.Screen.height * 0.11f), ((string) ((((string) (((string) "") + ("Level "))) + LevelName))), mySkin.customStyles[10]);
-        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.525f, global::UnityEngine.Screen.height * 0.88f, global::UnityEngine.Screen.width * 0.15f, global::UnityEngine.Screen.height * 0.11f), ((string) ((((string) (((string) "") + (CurrentSpeed * 2))) + " Km/h"))), mySkin.customStyles[10]);
-        if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == ((string) "steering") && !isPause && !gameOver && !gameWin)
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.01f, global::UnityEngine.Screen.height * 0.01f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.25f), "", mySkin.customStyles[9]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.08f, global::UnityEngine.Screen.height * 0.0365f, global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f), "" + Pizza, mySkin.customStyles[7]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.08f, global::UnityEngine.Screen.height * 0.115f, global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f), "" + Donut, mySkin.customStyles[7]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.08f, global::UnityEngine.Screen.height * 0.195f, global::UnityEngine.Screen.width * 1f, global::UnityEngine.Screen.width * 1f), "" + IceCream, mySkin.customStyles[7]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.09f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), "", mySkin.customStyles[8]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.17f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds), mySkin.customStyles[0]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.33f, global::UnityEngine.Screen.height * 0.88f, global::UnityEngine.Screen.width * 0.15f, global::UnityEngine.Screen.height * 0.11f), "Level " + LevelName, mySkin.customStyles[10]);
+        global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.525f, global::UnityEngine.Screen.height * 0.88f, global::UnityEngine.Screen.width * 0.15f, global::UnityEngine.Screen.height * 0.11f), CurrentSpeed * 2 + " Km/h", mySkin.customStyles[10]);
+        if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == "steering" && !isPause && !gameOver && !gameWin)
         {
             // The matrix is saved and restored so the rotation applies only to the wheel texture
             // and not to later GUI elements.
             UnityEngine.Matrix4x4 matrixBackup = global::UnityEngine.GUI.matrix;
             global::UnityEngine.GUIUtility.RotateAroundPivot(-wheelAngle, (wheelPosition.center + deltaPivot));
-            global::UnityEngine.GUI.DrawTexture(wheelPosition, (UnityEngine.Texture) wheelTexture);
+            global::UnityEngine.GUI.DrawTexture(wheelPosition, wheelTexture);
             global::UnityEngine.GUI.matrix = matrixBackup;
         }
         if (isPause)
         {
-            global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f, global::UnityEngine.Screen.width * 0.8f, global::UnityEngine.Screen.height * 0.8f), ((string) ""), mySkin.customStyles[2]);
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.25f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[3]))
+            global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f, global::UnityEngine.Screen.width * 0.8f, global::UnityEngine.Screen.height * 0.8f), "", mySkin.customStyles[2]);
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.25f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[3]))
             {
                 global::UnityEngine.AudioListener.pause = false;
                 isPause = false;
@@ -342,19 +342,19 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 // Accumulates the time spent paused. This total is added back in restSeconds.
                 PauseEnd = (global::UnityEngine.Time.time - PauseStrt) + PauseEnd;
             }
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.45f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[4]))
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.45f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[4]))
             {
                 global::UnityEngine.AudioListener.pause = false;
                 isPause = false;
                 global::UnityEngine.Time.timeScale = 1;
                 global::UnityEngine.Application.LoadLevel(global::UnityEngine.Application.loadedLevel);
             }
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.65f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[5]))
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.65f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[5]))
             {
                 global::UnityEngine.AudioListener.pause = false;
                 isPause = false;
                 global::UnityEngine.Time.timeScale = 1;
-                global::UnityEngine.Application.LoadLevel(((string) "mainmenu"));
+                global::UnityEngine.Application.LoadLevel("mainmenu");
             }
         }
         if (gameOver == true)
@@ -364,23 +364,23 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             // to the saved totals only once.
             if (UpdateFoodItem)
             {
-                global::UnityEngine.PlayerPrefs.SetInt("Pizza", (int) ((global::UnityEngine.PlayerPrefs.GetInt("Pizza") + Pizza)));
-                global::UnityEngine.PlayerPrefs.SetInt("Donut", (int) ((global::UnityEngine.PlayerPrefs.GetInt("Donut") + Donut)));
-                global::UnityEngine.PlayerPrefs.SetInt("IceCream", (int) ((global::UnityEngine.PlayerPrefs.GetInt("IceCream") + IceCream)));
+                global::UnityEngine.PlayerPrefs.SetInt("Pizza", global::UnityEngine.PlayerPrefs.GetInt("Pizza") + Pizza);
+                global::UnityEngine.PlayerPrefs.SetInt("Donut", global::UnityEngine.PlayerPrefs.GetInt("Donut") + Donut);
+                global::UnityEngine.PlayerPrefs.SetInt("IceCream", global::UnityEngine.PlayerPrefs.GetInt("IceCream") + IceCream);
                 UpdateFoodItem = false;
             }
-            global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f, global::UnityEngine.Screen.width * 0.8f, global::UnityEngine.Screen.height * 0.8f), ((string) ""), mySkin.customStyles[6]);
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.3f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[4]))
+            global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f, global::UnityEngine.Screen.width * 0.8f, global::UnityEngine.Screen.height * 0.8f), "", mySkin.customStyles[6]);
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.3f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[4]))
             {
                 gameOver = false;
                 global::UnityEngine.Time.timeScale = 1;
                 global::UnityEngine.Application.LoadLevel(global::UnityEngine.Application.loadedLevel);
             }
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.57f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[5]))
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.57f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[5]))
             {
                 gameOver = false;
                 global::UnityEngine.Time.timeScale = 1;
-                global::UnityEngine.Application.LoadLevel(((string) "mainmenu"));
+                global::UnityEngine.Application.LoadLevel("mainmenu");
             }
         }
         if (gameWin == true)
@@ -390,13 +390,13 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             // both states occur.
             if (UpdateFoodItem)
             {
-                global::UnityEngine.PlayerPrefs.SetInt("Pizza", (int) ((global::UnityEngine.PlayerPrefs.GetInt("Pizza") + Pizza)));
-                global::UnityEngine.PlayerPrefs.SetInt("Donut", (int) ((global::UnityEngine.PlayerPrefs.GetInt("Donut") + Donut)));
-                global::UnityEngine.PlayerPrefs.SetInt("IceCream", (int) ((global::UnityEngine.PlayerPrefs.GetInt("IceCream") + IceCream)));
+                global::UnityEngine.PlayerPrefs.SetInt("Pizza", global::UnityEngine.PlayerPrefs.GetInt("Pizza") + Pizza);
+                global::UnityEngine.PlayerPrefs.SetInt("Donut", global::UnityEngine.PlayerPrefs.GetInt("Donut") + Donut);
+                global::UnityEngine.PlayerPrefs.SetInt("IceCream", global::UnityEngine.PlayerPrefs.GetInt("IceCream") + IceCream);
                 UpdateFoodItem = false;
             }
-            global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f, global::UnityEngine.Screen.width * 0.8f, global::UnityEngine.Screen.height * 0.8f), ((string) ""), mySkin.customStyles[11]);
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.25f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[12]))
+            global::UnityEngine.GUI.Label(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.1f, global::UnityEngine.Screen.height * 0.1f, global::UnityEngine.Screen.width * 0.8f, global::UnityEngine.Screen.height * 0.8f), "", mySkin.customStyles[11]);
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.25f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[12]))
             {
                 gameWin = false;
                 int level = default(int);
@@ -406,20 +406,20 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 if (level < 6)
                     global::UnityEngine.Application.LoadLevel((level + 1).ToString());
                 else
-                    global::UnityEngine.Application.LoadLevel(((string) "mainmenu"));
+                    global::UnityEngine.Application.LoadLevel("mainmenu");
                 global::UnityEngine.Time.timeScale = 1;
             }
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.45f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[4]))
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.45f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[4]))
             {
                 gameWin = false;
                 global::UnityEngine.Application.LoadLevel(global::UnityEngine.Application.loadedLevel);
                 global::UnityEngine.Time.timeScale = 1;
             }
-            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.65f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), ((string) ""), mySkin.customStyles[5]))
+            if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.65f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[5]))
             {
                 gameWin = false;
                 global::UnityEngine.Time.timeScale = 1;
-                global::UnityEngine.Application.LoadLevel(((string) "mainmenu"));
+                global::UnityEngine.Application.LoadLevel("mainmenu");
             }
         }
         // Remaining time is the level limit minus elapsed time, plus the total time spent paused.
@@ -427,7 +427,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         restSeconds = ((countDownSeconds - guiTime) + PauseEnd);
         // Rounding up keeps the display on 1 until the last fraction of a second has passed, so
         // 0.2 s left still shows 00:01.
-        roundedRestSeconds = (float) (global::UnityEngine.Mathf.CeilToInt(restSeconds));
+        roundedRestSeconds = global::UnityEngine.Mathf.CeilToInt(restSeconds);
         if (roundedRestSeconds > 0 && !isPause && !gameOver)
         {
             // Splits the rounded seconds for the "mm:ss" label: 65 gives 1 minute and 5 seconds,
@@ -440,8 +440,8 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         // event.
         if (roundedRestSeconds >= 1 && roundedRestSeconds <= 5 && time > 1f && !isPause)
         {
-            ((global::UnityEngine.Component) this).audio.PlayOneShot(TimeAlart);
-            time = (float) (0);
+            audio.PlayOneShot(TimeAlart);
+            time = 0;
         }
         else if (roundedRestSeconds == 0 && !isPause)
         {
@@ -474,7 +474,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual global::System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider other)
     {
-        if (((global::UnityEngine.Object) ((global::UnityEngine.Component) other).gameObject).name == ((string) "WinPoint"))
+        if (other.gameObject.name == "WinPoint")
         {
             WinEffect1.SetActive(true);
             yield return new UnityEngine.WaitForSeconds(0.6f);
@@ -497,28 +497,28 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             }
         }
         // Each pickup is deactivated on touch, so it is counted only once.
-        if (((global::UnityEngine.Component) other).gameObject.tag == ((string) "PizzaCollider"))
+        if (other.gameObject.tag == "PizzaCollider")
         {
-            ((global::UnityEngine.Component) other).gameObject.SetActive(false);
-            ((global::UnityEngine.Component) this).audio.PlayOneShot(picksound);
+            other.gameObject.SetActive(false);
+            audio.PlayOneShot(picksound);
             Pizza = Pizza + 1;
         }
-        else if (((global::UnityEngine.Component) other).gameObject.tag == ((string) "DonetCollider"))
+        else if (other.gameObject.tag == "DonetCollider")
         {
-            ((global::UnityEngine.Component) other).gameObject.SetActive(false);
-            ((global::UnityEngine.Component) this).audio.PlayOneShot(picksound);
+            other.gameObject.SetActive(false);
+            audio.PlayOneShot(picksound);
             Donut = Donut + 1;
         }
-        else if (((global::UnityEngine.Component) other).gameObject.tag == ((string) "IceCreamCollider"))
+        else if (other.gameObject.tag == "IceCreamCollider")
         {
-            ((global::UnityEngine.Component) other).gameObject.SetActive(false);
-            ((global::UnityEngine.Component) this).audio.PlayOneShot(picksound);
+            other.gameObject.SetActive(false);
+            audio.PlayOneShot(picksound);
             IceCream = IceCream + 1;
         }
     }
     public virtual global::System.Collections.IEnumerator OnCollisionEnter(UnityEngine.Collision other)
     {
-        if (other.gameObject.tag == ((string) "Colliders"))
+        if (other.gameObject.tag == "Colliders")
         {
             // After a crash, further crashes count only after 3 seconds of game time. lastTime
             // starts at level start, so a hit in the first 3 s does not count either.
@@ -528,22 +528,22 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 lastTime = global::UnityEngine.Time.time;
                 chance = chance - 1;
                 CarDemage.SetActive(true);
-                ((global::UnityEngine.Component) this).audio.PlayOneShot(cardemagesound);
+                audio.PlayOneShot(cardemagesound);
                 // The lives badge texture is loaded by name from the remaining count, 5 down to 1.
                 if (chance == 5)
-                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "5")));
+                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("5");
                 else if (chance == 4)
-                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "4")));
+                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("4");
                 else if (chance == 3)
-                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "3")));
+                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("3");
                 else if (chance == 2)
-                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "2")));
+                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("2");
                 else if (chance == 1)
-                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "1")));
+                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("1");
                 // Losing the fifth life ends the game and stops scaled time.
                 if (chance < 1)
                 {
-                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) ((UnityEngine.Texture2D) global::UnityEngine.Resources.Load(((string) "0")));
+                    mySkin.customStyles[8].normal.background = (UnityEngine.Texture2D) global::UnityEngine.Resources.Load("0");
                     gameOver = true;
                     global::AdsManager.ShowHeyzapInterstitial();
                     gameOverCounter = gameOverCounter + 1;
@@ -559,7 +559,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
     public virtual void SteerCar()
     {
         {
-            if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == ((string) "steering"))
+            if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == "steering")
             {
                 // Positive wheel angles steer left (negative steerAngle) and negative ones steer
                 // right, in two steps of 5 and 10 degrees. Beyond ±180, no branch matches, so the
@@ -592,7 +592,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                     FrontRightWheel.steerAngle = (float) (0);
                 }
             }
-            else if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == ((string) "accelometer"))
+            else if (global::UnityEngine.PlayerPrefs.GetString("TurnControl") == "accelometer")
             {
                 // Tilt is read from acceleration.x and mapped to steps of 5, 10 and 15 degrees at
                 // 0.25 and 0.5. Values outside ±1 match no band, so the previous angle remains.
