@@ -157,11 +157,10 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         if (audio.pitch > 2f)
             audio.pitch = 2f;
         {
-            int i = default(int);
             // Only held (Stationary) and released (Ended) touches are handled. A finger that moves
             // while on a pedal changes nothing until it stops or lifts.
             UnityEngine.Touch[] t = global::UnityEngine.Input.touches;
-            for (; i < t.Length; i++)
+            for (int i = 0; i < t.Length; i++)
             {
                 // Pedal input is ignored while paused or once the level has ended.
                 if (t[i].phase == global::UnityEngine.TouchPhase.Stationary && !isPause && !gameOver && !gameWin)
@@ -217,9 +216,8 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             {
                 UnityEngine.Vector2 inputPosition = global::UnityEngine.Vector2.zero;
                 {
-                    int i = default(int);
                     UnityEngine.Touch[] t = global::UnityEngine.Input.touches;
-                    for (; i < t.Length; i++)
+                    for (int i = 0; i < t.Length; i++)
                     {
                         // Only the finger that grabbed the wheel steers it. If that finger is not
                         // found this frame, inputPosition stays at zero.
@@ -253,9 +251,8 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             else
             {
                 {
-                    int i = default(int);
                     UnityEngine.Touch[] t = global::UnityEngine.Input.touches;
-                    for (; i < t.Length; i++)
+                    for (int i = 0; i < t.Length; i++)
                     {
                         if (t[i].phase == global::UnityEngine.TouchPhase.Began && !isPause && !gameOver && !gameWin)
                             if (wheelPosition.Contains(new global::UnityEngine.Vector2(t[i].position.x, global::UnityEngine.Screen.height - t[i].position.y)))
@@ -399,8 +396,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.25f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[12]))
             {
                 gameWin = false;
-                int level = default(int);
-                level = global::UnityEngine.Application.loadedLevel;
+                int level = global::UnityEngine.Application.loadedLevel;
                 // Levels are loaded by the scene name "level+1" up to index 6. After that, the
                 // main menu loads.
                 if (level < 6)
@@ -645,8 +641,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual int GetFontSize(int Ratio)
     {
-        int fontSize = (int) global::UnityEngine.Mathf.Min(global::UnityEngine.Screen.width, global::UnityEngine.Screen.height);
-        return fontSize / Ratio;
+        return global::UnityEngine.Mathf.Min(global::UnityEngine.Screen.width, global::UnityEngine.Screen.height) / Ratio;
     }
     public virtual void ShiftGears()
     {
