@@ -28,9 +28,9 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
     private float restSeconds;
     private float roundedRestSeconds;
     private float roundedRestSecond = 0f;
-    private float temp = 0f;
+    private float lastUpdateTime = 0f;
     private float PauseStrt = 0f;
-    private float PauseEnd = 0f;
+    private float PausedTime = 0f;
     public global::UnityEngine.GUISkin mySkin;
     private bool isPause = false;
     private bool gameOver = false;
@@ -143,7 +143,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
             global::UnityEngine.Time.timeScale = 0;
             PauseStrt = global::UnityEngine.Time.time;
         }
-        temp = global::UnityEngine.Time.time;
+        lastUpdateTime = global::UnityEngine.Time.time;
         rigidbody.drag = rigidbody.velocity.magnitude / 250;
         // Speed is truncated to whole units. The HUD shows it doubled as km/h.
         CurrentSpeed = (int) rigidbody.velocity.magnitude;
@@ -297,11 +297,11 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         // Before game over, elapsed time is measured from level start. Once gameOverCounter is
-        // non-zero, it is measured from the time Update last stored in temp.
+        // non-zero, it is measured from the time Update last stored in lastUpdateTime.
         if (gameOverCounter == 0)
             guiTime = global::UnityEngine.Time.time - startTime;
         else
-            guiTime = global::UnityEngine.Time.time - temp;
+            guiTime = global::UnityEngine.Time.time - lastUpdateTime;
         if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.83f, global::UnityEngine.Screen.height * 0.01f, global::UnityEngine.Screen.height * 0.25f, global::UnityEngine.Screen.height * 0.083f), "Pause ", mySkin.customStyles[1]))
         {
             global::UnityEngine.AudioListener.pause = true;
@@ -337,7 +337,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
                 isPause = false;
                 global::UnityEngine.Time.timeScale = 1;
                 // Accumulates the time spent paused. This total is added back in restSeconds.
-                PauseEnd = (global::UnityEngine.Time.time - PauseStrt) + PauseEnd;
+                PausedTime = (global::UnityEngine.Time.time - PauseStrt) + PausedTime;
             }
             if (global::UnityEngine.GUI.Button(new global::UnityEngine.Rect(global::UnityEngine.Screen.width * 0.45f, global::UnityEngine.Screen.height * 0.5f, global::UnityEngine.Screen.height * 0.2f, global::UnityEngine.Screen.height * 0.2f), "", mySkin.customStyles[4]))
             {
@@ -420,7 +420,7 @@ public class PlayerCar_Script: global::UnityEngine.MonoBehaviour
         }
         // Remaining time is the level limit minus elapsed time, plus the total time spent paused.
         // With 90 s, 30 s elapsed and 5 s paused, this gives 65 s.
-        restSeconds = ((countDownSeconds - guiTime) + PauseEnd);
+        restSeconds = ((countDownSeconds - guiTime) + PausedTime);
         // Rounding up keeps the display on 1 until the last fraction of a second has passed, so
         // 0.2 s left still shows 00:01.
         roundedRestSeconds = global::UnityEngine.Mathf.CeilToInt(restSeconds);
