@@ -5,7 +5,7 @@ using Xunit;
 public class LevelTests : GameTest
 {
     [Fact]
-    public void J9_LevelStartsItsCountdownHudAndFood()
+    public void LevelStartsItsCountdownHudAndFood()
     {
         Assert.Contains("sound: EngineStart_update", this.Level(1));
         string hud = this.Run("wait 0.1", "show");
@@ -38,7 +38,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_PedalsDriveAndBrakeTheFrontWheelsUnlessPaused()
+    public void PedalsDriveAndBrakeTheFrontWheelsUnlessPaused()
     {
         this.Level(1);
         string race = this.Run("touch 1 Began 1150 100", "wait 0.1", "show");
@@ -60,7 +60,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J11_GearsFollowTheEngineRpmAndTheSpeedIsShownDoubled()
+    public void GearsFollowTheEngineRpmAndTheSpeedIsShownDoubled()
     {
         this.Level(1);
         string up = this.Run("touch 1 Began 1150 100", "wheels 250 10", "wait 0.1", "show");
@@ -84,7 +84,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J12_SteeringWheelTurnsWithTheGrabbingFingerAndReturnsToCentre()
+    public void SteeringWheelTurnsWithTheGrabbingFingerAndReturnsToCentre()
     {
         this.Level(1, "steering");
         Assert.Contains("object: brake active texture brakes-off (908.8,21.6 153.6x153.6)", this.Run("wait 0.1", "show"));
@@ -100,7 +100,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J13_TiltSteersInThreeStepsEachWay()
+    public void TiltSteersInThreeStepsEachWay()
     {
         this.Level(1);
         foreach ((string tilt, string steer) in new[] { ("0.2", "5"), ("0.4", "10"), ("0.8", "15"), ("-0.2", "-5"), ("-0.4", "-10"), ("-0.8", "-15"), ("0", "0") })
@@ -110,7 +110,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J14_PauseStopsTimeAndResumeRetryAndMenuLeaveIt()
+    public void PauseStopsTimeAndResumeRetryAndMenuLeaveIt()
     {
         this.Level(1);
         string paused = this.Run("wait 10.5", "click 1100 30", "wait 5", "show");
@@ -130,7 +130,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J15_PickupsCountOnceAndAreAddedOnceToTheSavedTotals()
+    public void PickupsCountOnceAndAreAddedOnceToTheSavedTotals()
     {
         PlayerPrefs.SetInt("Pizza", 10);
         this.Level(1);
@@ -148,7 +148,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J16_CrashesCostALifeAtMostEveryThreeSecondsAndTheFifthEndsTheGame()
+    public void CrashesCostALifeAtMostEveryThreeSecondsAndTheFifthEndsTheGame()
     {
         this.Level(1);
         Assert.DoesNotContain("Crash", this.Run("wait 2.9", "collide Obstacle"));
@@ -171,7 +171,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J17_TimeOutEndsTheGameAndRetryOrMenuLeaveIt()
+    public void TimeOutEndsTheGameAndRetryOrMenuLeaveIt()
     {
         this.Level(3);
         string over = this.Run("wait 70.1", "show");
@@ -185,7 +185,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J18_WinPointShowsTheWinScreenAndUnlocksTheNextLevel()
+    public void WinPointShowsTheWinScreenAndUnlocksTheNextLevel()
     {
         this.Level(1);
         string effect = this.Run("wait 0.1", "trigger WinPoint", "wait 0.5", "show");
@@ -217,7 +217,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J19_FpsDisplayShowsTheFrameTimeEverySecondAndGoesWithTheLevel()
+    public void FpsDisplayShowsTheFrameTimeEverySecondAndGoesWithTheLevel()
     {
         this.Level(1);
         Assert.DoesNotContain("FPS Display", this.Run("wait 0.5", "show"));

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_LoadingScreenFillsTheBarOverTenSecondsThenShowsTheMenu()
+    public void LoadingScreenFillsTheBarOverTenSecondsThenShowsTheMenu()
     {
         string loading = this.Start("wait 5", "show");
         Assert.Contains("gui: texture (320,108 640x180) tittle", loading);
@@ -14,7 +14,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_MainMenuShowsSavedTotalsAndPlayLoadsTheLevelSelection()
+    public void MainMenuShowsSavedTotalsAndPlayLoadsTheLevelSelection()
     {
         PlayerPrefs.SetInt("Pizza", 3);
         PlayerPrefs.SetInt("Donut", 2);
@@ -27,7 +27,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_MusicStartsOnAndTheMusicButtonFlipsIt()
+    public void MusicStartsOnAndTheMusicButtonFlipsIt()
     {
         Assert.Contains("music: play", this.Start("wait 11"));
         Assert.Equal("True", PlayerPrefs.GetString("MusicOn"));
@@ -52,7 +52,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_ControlsScreenSavesTheChoiceAndItsBackButtonsReturn()
+    public void ControlsScreenSavesTheChoiceAndItsBackButtonsReturn()
     {
         this.Start("wait 11", "click 100 600");
         Assert.Contains("controlTiltSelected", this.Run("show"));
@@ -67,7 +67,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_MoreGamesOpensTheStorePageAndTheRoundButtonOnlyClicks()
+    public void MoreGamesOpensTheStorePageAndTheRoundButtonOnlyClicks()
     {
         this.Start("wait 11");
         Assert.Equal(
@@ -77,7 +77,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_EscapeOpensTheExitDialogWhoseYesQuits()
+    public void EscapeOpensTheExitDialogWhoseYesQuits()
     {
         this.Start("wait 11");
         Assert.Contains("ExitDialog", this.Run("key Escape", "show"));
@@ -87,7 +87,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_FirstVisitLocksAllButLevelOneAndATileLoadsItsLevel()
+    public void FirstVisitLocksAllButLevelOneAndATileLoadsItsLevel()
     {
         PlayerPrefs.SetString("MusicOn", "False");
         string levels = this.Start("wait 11", "click 1150 620", "wait 0.1", "show");
@@ -113,7 +113,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_BackButtonAndEscapeReturnToTheMainMenu()
+    public void BackButtonAndEscapeReturnToTheMainMenu()
     {
         this.Start("wait 11", "click 1150 620");
         Assert.Contains("scene: mainmenu (0)", this.Run("click 190 670"));
